@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace IxraTro
+{
+	public partial class App : Application
+	{
+	}
+}
