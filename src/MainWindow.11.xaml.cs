@@ -13,12 +13,11 @@ namespace IxraTro
         {
             RegistryKey regKeyWinVerEditionID = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion");
             string currentBuildNumber = regKeyWinVerEditionID.GetValue("CurrentBuildNumber").ToString();
-            Version osVersion = Environment.OSVersion.Version;
-            int major = osVersion.Major;
-            int minor = osVersion.Minor;
+            // The build number and its update revision (UBR), e.g. 22631 and 4100, are what
+            // CompareWindowsBuildsAndDecide compares with the online values.
             currentOSBuildNumber = currentBuildNumber;
-            currentOSBuildNumberMinor = minor.ToString();
-            currentOSBuildNumberMajor = major.ToString();
+            currentOSBuildNumberMinor = regKeyWinVerEditionID.GetValue("UBR").ToString();
+            currentOSBuildNumberMajor = currentBuildNumber;
             CompareLTSCBuildNumbers();
             // int.Parse throws if the build value is not numeric.
             if (int.Parse(currentBuildNumber) >= minWindows11BN)

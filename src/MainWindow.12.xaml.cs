@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Newtonsoft.Json;
 using System.Runtime;
-using ModernWpf.Controls;
 
 namespace IxraTro
 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using ModernWpf.Controls;
 using System.Windows.Input;
 using System.Linq;
 

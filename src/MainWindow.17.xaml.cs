@@ -15,7 +15,6 @@ using System.Windows.Markup;
 using System.Windows.Shapes;
 using static System.Net.Mime.MediaTypeNames;
 using System.Windows.Interop;
-using ModernWpf.Controls;
 using Path = System.IO.Path;
 using MessageBox = ModernWpf.MessageBox;
 

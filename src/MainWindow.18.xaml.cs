@@ -1,4 +1,3 @@
-using ModernWpf.MessageBox;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using ModernWpf.Controls;
 using Newtonsoft.Json;
 using System;
 using System.IO;

@@ -1,5 +1,4 @@
 using Microsoft.CSharp.RuntimeBinder;
-using ModernWpf.Controls;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

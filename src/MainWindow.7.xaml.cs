@@ -70,98 +70,113 @@ namespace IxraTro
             {
                 if (boolOpenPS1Successful == true)
                 {
-                    FalseAllVariablesBooleanForOutput();
-                    DateTime dateTime = DateTime.Now;
-                    string currentFormattedDateTime = dateTime.ToString();
+                    // The user name after its last "\": a domain account "DOMAIN\user" would
+                    // otherwise point the path into a folder that does not exist.
                     string currentLoggedOnUser = WindowsIdentity.GetCurrent().Name;
-                    string machineName = Environment.MachineName;
-                    if (currentLoggedOnUser.ToLower().Contains(machineName.ToLower()))
-                    {
-                        currentLoggedOnUser = currentLoggedOnUser.Substring(currentLoggedOnUser.IndexOf(@"\") + 1);
-                    }
-                    string writeText = "";
-                    // The first line of the script carries the Windows version and tells readers
-                    // not to remove it.
-                    writeText = writeText + "#For Windows:" + windowsOSVersion + @": DO NOT REMOVE THIS LINE!" + "\n\n";
-                    string startLine =      "##################################################" + "\n";
-                    string stringFileName = "# File: " + autosaveFilename + "\n";
-                    string stringUsername = "# Network\\User Name: " + currentLoggedOnUser + "\n";
-                    string stringComputer = "# Computer Name: " + machineName + "\n";
-                    string stringDateTime = "# Date & Time: " + currentFormattedDateTime + "\n";
-                    string endLine =        "##################################################" + "\n\n";
-                    
-                    writeText = writeText + startLine + stringFileName + stringUsername + stringComputer + stringDateTime + endLine;
-                    writeText = writeText + scriptTop;
-
-                    if (listStringBefore.Count > 0)
-                    {
-                        writeText = writeText + Environment.NewLine;
-                        foreach (string item in listStringBefore)
-                        {
-                            if (item.Length > 0)
-                            {
-                                writeText = writeText + item;
-                                if (item != listStringBefore[listStringBefore.Count() - 1])
-                                {
-                                    writeText = writeText + Environment.NewLine;
-                                }
-                            }
-                        }
-                    }
-                    // Both section outputs are produced before CreateOutput is called.
-                    OutputUncommentedSelectedAllSections();
-                    OutputCommentedUnselectedAllSections();
-                    string outputString = CreateOutput();
-                    // Takes the text strictly between the Initial Actions start and end markers;
-                    // neither marker is included. For example, with the start marker at index 10
-                    // and 5 characters long and the end marker at 40, this is Substring(15, 25).
-                    // Both markers must be present, with the end after the start, or Substring
-                    // throws.
-                    string outputStringInitialActionsRegion = outputString.Substring(outputString.IndexOf(startLineRegionInitialActions) + startLineRegionInitialActions.Length, outputString.IndexOf(endLineRegionInitialActions) - outputString.IndexOf(startLineRegionInitialActions) - startLineRegionInitialActions.Length);
-                    string tmpScriptTopString = scriptTop;
-                    string part1 = lineToFindInPS1ToGetTopOfScriptTopLine; //This line exists so is the beginning of where to insert the uncommented order
-                    string part2 = lineToFindInPS1ToGetTopOfScriptBottomLine; //This line exists so is the end of where to insert the uncommented order
-
-                    // scriptTop keeps everything up to and including part1 and everything from
-                    // part2 on; the region text replaces whatever lay between them. part2 must
-                    // occur in scriptTop, since IndexOf returning -1 makes Substring throw.
-                    string stringPart1 = tmpScriptTopString.Substring(0, tmpScriptTopString.IndexOf(part1) + part1.Length);
-                    string stringPart2 = tmpScriptTopString.Substring(tmpScriptTopString.IndexOf(part2));
-                    string newScriptTopString = stringPart1 + outputStringInitialActionsRegion + stringPart2;
-                    writeText = writeText + newScriptTopString;
-
-                    // Appends everything from the System Protection marker to the end of the
-                    // output, so that marker must be present.
-                    string outputStringSystemProtectionRegion = outputString.Substring(outputString.IndexOf(startLineRegionSystemProtection));
-                    writeText = writeText + outputStringSystemProtectionRegion;
-
-                    if (listStringAfter.Count > 0)
-                    {
-                        foreach (string item in listStringAfter)
-                        {
-                            if (item.Length > 0)
-                            {
-                                writeText = writeText + item;
-                                if (item != listStringAfter[listStringAfter.Count() - 1])
-                                {
-                                    writeText = writeText + Environment.NewLine;
-                                }
-                            }
-                        }
-                    }
-
-                    string saveOutputString = writeText;
+                    currentLoggedOnUser = currentLoggedOnUser.Substring(currentLoggedOnUser.LastIndexOf(@"\") + 1);
                     string formattedDate = DateTime.Now.ToString(@"yyyy_MM_dd");
                     string tmpSaveFilename = parentFolder + @"\" + autosaveFilename;
                     // The name holds only the day (yyyy_MM_dd) and the user, so every autosave by
                     // the same user on the same day targets the same path.
                     string autosaveFileFullPath = tmpSaveFilename + "_" + formattedDate + "_" + currentLoggedOnUser + ".ps1";
-                    WriteToFile(autosaveFileFullPath, saveOutputString);
+                    WriteToFile(autosaveFileFullPath, ComposeScript(Path.GetFileName(autosaveFileFullPath)));
+                    tblckStatusBarMessage.Text = stringTimerMenuAutosaveHeader + " " + autosaveFileFullPath;
                 }
                 // The counter is zero here, so adding the stored interval restarts the countdown
                 // at its full length, whether or not a file was written.
                 autosaveIntervalInSeconds = autosaveIntervalInSeconds + autosaveIntervalInSecondsCopyToAdd;
             }
+        }
+
+        /// <summary>
+        /// The whole script as Run, Export, Autosave and the console tab write it: the header
+        /// naming fileName, the before-lines, the script top with the Initial Actions region, the
+        /// other regions and the after-lines.
+        /// </summary>
+        private string ComposeScript(string fileName)
+        {
+            FalseAllVariablesBooleanForOutput();
+            DateTime dateTime = DateTime.Now;
+            string currentFormattedDateTime = dateTime.ToString();
+            string currentLoggedOnUser = WindowsIdentity.GetCurrent().Name;
+            string machineName = Environment.MachineName;
+            if (currentLoggedOnUser.ToLower().Contains(machineName.ToLower()))
+            {
+                currentLoggedOnUser = currentLoggedOnUser.Substring(currentLoggedOnUser.IndexOf(@"\") + 1);
+            }
+            string writeText = "";
+            // The first line of the script carries the Windows version and tells readers
+            // not to remove it.
+            writeText = writeText + "#For Windows:" + windowsOSVersion + @": DO NOT REMOVE THIS LINE!" + "\n\n";
+            string startLine =      "##################################################" + "\n";
+            string stringFileName = "# File: " + fileName + "\n";
+            string stringUsername = "# Network\\User Name: " + currentLoggedOnUser + "\n";
+            string stringComputer = "# Computer Name: " + machineName + "\n";
+            string stringDateTime = "# Date & Time: " + currentFormattedDateTime + "\n";
+            string endLine =        "##################################################" + "\n\n";
+            
+            writeText = writeText + startLine + stringFileName + stringUsername + stringComputer + stringDateTime + endLine;
+
+            if (listStringBefore.Count > 0)
+            {
+                writeText = writeText + Environment.NewLine;
+                foreach (string item in listStringBefore)
+                {
+                    if (item.Length > 0)
+                    {
+                        writeText = writeText + item;
+                        if (item != listStringBefore[listStringBefore.Count() - 1])
+                        {
+                            writeText = writeText + Environment.NewLine;
+                        }
+                    }
+                }
+                // The top of the script starts on a line of its own.
+                writeText = writeText + Environment.NewLine;
+            }
+            // Both section outputs are produced before CreateOutput is called.
+            OutputUncommentedSelectedAllSections();
+            OutputCommentedUnselectedAllSections();
+            string outputString = CreateOutput();
+            // Takes the text strictly between the Initial Actions start and end markers;
+            // neither marker is included. For example, with the start marker at index 10
+            // and 5 characters long and the end marker at 40, this is Substring(15, 25).
+            // Both markers must be present, with the end after the start, or Substring
+            // throws.
+            string outputStringInitialActionsRegion = outputString.Substring(outputString.IndexOf(startLineRegionInitialActions) + startLineRegionInitialActions.Length, outputString.IndexOf(endLineRegionInitialActions) - outputString.IndexOf(startLineRegionInitialActions) - startLineRegionInitialActions.Length);
+            string tmpScriptTopString = scriptTop;
+            string part1 = lineToFindInPS1ToGetTopOfScriptTopLine; //This line exists so is the beginning of where to insert the uncommented order
+            string part2 = lineToFindInPS1ToGetTopOfScriptBottomLine; //This line exists so is the end of where to insert the uncommented order
+
+            // scriptTop keeps everything up to and including part1 and everything from
+            // part2 on; the region text replaces whatever lay between them. part2 must
+            // occur in scriptTop, since IndexOf returning -1 makes Substring throw.
+            string stringPart1 = tmpScriptTopString.Substring(0, tmpScriptTopString.IndexOf(part1) + part1.Length);
+            string stringPart2 = tmpScriptTopString.Substring(tmpScriptTopString.IndexOf(part2));
+            string newScriptTopString = stringPart1 + outputStringInitialActionsRegion + stringPart2;
+            writeText = writeText + newScriptTopString;
+
+            // Appends everything from the System Protection marker to the end of the
+            // output, so that marker must be present.
+            string outputStringSystemProtectionRegion = outputString.Substring(outputString.IndexOf(startLineRegionSystemProtection));
+            writeText = writeText + outputStringSystemProtectionRegion;
+
+            if (listStringAfter.Count > 0)
+            {
+                foreach (string item in listStringAfter)
+                {
+                    if (item.Length > 0)
+                    {
+                        writeText = writeText + item;
+                        if (item != listStringAfter[listStringAfter.Count() - 1])
+                        {
+                            writeText = writeText + Environment.NewLine;
+                        }
+                    }
+                }
+            }
+
+            return writeText;
         }
 
         private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -318,8 +333,8 @@ namespace IxraTro
             {
                 GetLanguageTwoCharacterOfCurrentOperatingSystem();
             }
-            // ru and de select translated messages. Any other language keeps the default texts,
-            // except that the not-compatible message comes from its EN variant.
+            // ru and de select translated messages. Any other language takes the EN variants, so
+            // a switch back from another language shows English again.
             if (OSLanguage == @"ru")
             {
                 messageBoxDoesNotExist = messageBoxDoesNotExistRU;
@@ -336,9 +351,9 @@ namespace IxraTro
             }
             else
             {
-                messageBoxDoesNotExist = messageBoxDoesNotExist;
-                messageBoxFilesMissingClose = messageBoxFilesMissingClose;
-                messageBoxMaybeFilesNotUnzippedProperly = messageBoxMaybeFilesNotUnzippedProperly;
+                messageBoxDoesNotExist = messageBoxDoesNotExistEN;
+                messageBoxFilesMissingClose = messageBoxFilesMissingCloseEN;
+                messageBoxMaybeFilesNotUnzippedProperly = messageBoxMaybeFilesNotUnzippedProperlyEN;
                 messageBoxYourWindowsIsNotCompatible = messageBoxYourWindowsIsNotCompatibleEN;
             }
         }

@@ -34,10 +34,7 @@ using ListBox = System.Windows.Controls.ListBox;
 using Window = System.Windows.Window;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using ModernWpf.Controls;
-using ModernWpf.Media.Animation;
 using ModernWpf;
-using ModernWpf.Controls.Primitives;
 using System.Security.RightsManagement;
 
 namespace IxraTro {

@@ -1,0 +1,7 @@
+namespace IxraTro
+{
+	public class Cmbtag
+	{
+		public Cmbtag() { }
+	}
+}

@@ -1,0 +1,7 @@
+namespace IxraTro
+{
+	public class DualComboBoxSetting
+	{
+		public DualComboBoxSetting() { }
+	}
+}

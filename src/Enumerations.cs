@@ -1,0 +1,6 @@
+namespace IxraTro
+{
+	public static class Enumerations
+	{
+	}
+}
