@@ -571,7 +571,7 @@ namespace IxraTro
                     {
                         for (int j = 0; j < sec.ListCmbchkalterODAU[i].LstStrMainArg.Count; j++)
                         {
-                            if (line.Contains(sec.ListCmbchkalterODAU[i].CmbFunctionName + " -" + sec.ListCmbchkalterODAU[i].LstStrMainArg[j]) && sec.ListCmbchkalterODAU[i].LstBoolCmb1[j])
+                            if (line == sec.ListCmbchkalterODAU[i].CmbFunctionName + " -" + sec.ListCmbchkalterODAU[i].LstStrMainArg[j] && sec.ListCmbchkalterODAU[i].LstBoolCmb1[j])
                             {
                                 combinationBoxCheck = true;
                             }
