@@ -329,7 +329,10 @@ namespace IxraTro
                                     // And the argument contains atleast one item in the combination box
                                     if (usl[l].Contains(function))
                                     {
-                                        if ((usl[l].Contains(function)) && !sec.ListCmbchkPESC[i].LstBoolMainCmb[j])
+                                        // No box ticked gives an empty line: nothing is written and the flag
+                                        // stays false, so the line stays as a comment.
+                                        string check = OutputSCheckBoxPESC(systemSec, systemSec.ComboBoxes, systemSec.DictStringListChk2PESC);
+                                        if ((usl[l].Contains(function)) && !sec.ListCmbchkPESC[i].LstBoolMainCmb[j] && check.Trim() != "")
                                         {
                                             if (dict.ContainsKey(function))
                                             {
@@ -338,7 +341,7 @@ namespace IxraTro
                                                     "# " + dict[function] + "\n";
                                             }
                                             // Request to add the service function name with combobox item argument
-                                            sectionOutput += OutputSCheckBoxPESC(systemSec, systemSec.ComboBoxes, systemSec.DictStringListChk2PESC) + "\n";
+                                            sectionOutput += check + "\n";
 
                                             sec.ListCmbchkPESC[i].LstBoolMainCmb[j] = true;
 
