@@ -65,6 +65,10 @@ namespace IxraTro
         /// </summary>
         private void btnRunPowerShell_Click(object sender, RoutedEventArgs e)
         {
+            if (!boolOpenPS1Successful)
+            {
+                return;
+            }
             string runFilePath = parentFolder + @"\" + runPs1Filename;
             WriteToFile(runFilePath, ComposeScript(runPs1Filename));
 
