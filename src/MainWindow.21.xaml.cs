@@ -170,7 +170,8 @@ namespace IxraTro
         }
 
         /// <summary>
-        /// A box whose text is its value in every language: the output writes its Content.
+        /// A check box with this Tag and Content. List and value boxes pass their value, which
+        /// stays their text in every language; MakeCheckBox passes none and sets a text key.
         /// </summary>
         private CheckBox MakeValueCheckBox(string tag, string content)
         {
