@@ -231,12 +231,12 @@ namespace IxraTro
             int windows10LTSC2019BNMinorInt = int.Parse(SSWindows10LTSC2019MinorFromGitHub);
             int windows10BNMinorInt = int.Parse(SSWindows10MinorFromGitHub);
 
-            // On Windows 11 this returns only when the installed major build is not above the
-            // GitHub major and the installed minor is at least the GitHub minor. For example, with
-            // GitHub at 22631.4000, an install at 22631.4100 returns here and one at 22631.3000
-            // does not. An install whose major is above the GitHub major skips this branch and is
-            // judged by the branches below.
-            if (windowsOSVersionLocal == "win11" && currentOSBNMajorInt <= windows11BNMajorInt && currentOSBNMinorInt >= windows11BNMinorInt) {
+            // On Windows 11 this returns when the installed major build is above the GitHub major,
+            // or equal to it with the installed minor at least the GitHub minor. For example, with
+            // GitHub at 22631.4000, installs at 22631.4100 and 26100.1000 return here and one at
+            // 22631.3000 does not. An install whose major is below the GitHub major is judged by
+            // the branches below.
+            if (windowsOSVersionLocal == "win11" && (currentOSBNMajorInt > windows11BNMajorInt || currentOSBNMajorInt == windows11BNMajorInt && currentOSBNMinorInt >= windows11BNMinorInt)) {
                 return;
             }
             else if (windowsOSVersionLocal == "win11" && currentOSLTSCYearLocal == "2024" && currentOSBNMinorInt >= windows11LTSC2024BNMinorInt) {
