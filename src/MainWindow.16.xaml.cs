@@ -329,9 +329,10 @@ namespace IxraTro
                                     // And the argument contains atleast one item in the combination box
                                     if (usl[l].Contains(function))
                                     {
-                                        // No box ticked gives an empty line: nothing is written and the flag
-                                        // stays false, so the line stays as a comment.
-                                        string check = OutputSCheckBoxPESC(systemSec, systemSec.ComboBoxes, systemSec.DictStringListChk2PESC);
+                                        // Only this pair's line is written. No box ticked gives no line:
+                                        // nothing is written and the flag stays false, so the line stays
+                                        // as a comment.
+                                        string check = ConvertToList(OutputSCheckBoxPESC(systemSec, systemSec.ComboBoxes, systemSec.DictStringListChk2PESC)).Find(pescLine => pescLine.StartsWith(function)) ?? "";
                                         if ((usl[l].Contains(function)) && !sec.ListCmbchkPESC[i].LstBoolMainCmb[j] && check.Trim() != "")
                                         {
                                             if (dict.ContainsKey(function))
@@ -1011,7 +1012,7 @@ namespace IxraTro
 
                 if (cbi != null)
                 {
-                    notify1 += cbi.Tag.ToString();
+                    notify1 = cbi.Tag.ToString();
 
                     bool returnFunction = false;
                     if (notify1.Contains(pair.LstStrMainArg[0]))
