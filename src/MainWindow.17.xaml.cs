@@ -750,12 +750,17 @@ namespace IxraTro
             }
 
             // Same naming rule as in the save handler: the count of keys containing the function
-            // name, plus one.
+            // name, plus one. After a removal that name can still be in use, so the next free
+            // number is taken.
             if (howMuchCmbs != 0)
             {
                 mystructForBind.CountTboxInt = howMuchCmbs;
                 mystructForBind.CountTboxInt += 1;
                 string FirstStr = mystructForBind.TboxFunctionName;
+                while (systemSec.SelectDictStringListStringSA.ContainsKey(FirstStr + "-" + mystructForBind.CountTboxInt.ToString()))
+                {
+                    mystructForBind.CountTboxInt += 1;
+                }
                 string newName = FirstStr + "-" + mystructForBind.CountTboxInt.ToString();
 
                 mystructForBind.CmbTboxTboxTbox1.Items.Add(newName);
