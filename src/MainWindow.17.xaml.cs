@@ -609,19 +609,23 @@ namespace IxraTro
                         // double quote. For example, "C:\a.dll,3" in quotes gives start just past
                         // the comma and end at the closing quote, so valStr is "3" and the icon
                         // combo gets SelectedValue 3. The comma must come after index 2, so a
-                        // comma right at the start is not read as an index. int.Parse throws if
-                        // the text between is not an integer.
+                        // comma right at the start is not read as an index. No icon is selected
+                        // when the last quote comes before the last comma or the text between is
+                        // not an integer, as for a comma in a folder name.
                         if (mystructForBind.Tbox3.Text.Contains(",") && mystructForBind.Tbox3.Text.Contains("\"") && mystructForBind.Tbox3.Text.IndexOf(",") > 2)
                         {
                             int start = mystructForBind.Tbox3.Text.LastIndexOf(",") + 1;
                             int end = mystructForBind.Tbox3.Text.LastIndexOf("\"");
 
-                            if (start != -1 && end != -1)
+                            if (start != -1 && end > start)
                             {
                                 string valStr = mystructForBind.Tbox3.Text.Substring(start, end - start);
-                                int valInt = int.Parse(valStr.Trim());
+                                int valInt;
 
-                                mystructForBind.SecondComboBox.SelectedValue = valInt;
+                                if (int.TryParse(valStr.Trim(), out valInt))
+                                {
+                                    mystructForBind.SecondComboBox.SelectedValue = valInt;
+                                }
 
                             }
                         }
@@ -841,19 +845,24 @@ namespace IxraTro
 
                 string tbox3 = "";
                 string tbox3last = "";
+                // An icon index is the digits between the last comma and the last quote; a comma
+                // in a folder name or after the closing quote is not one.
+                int lastComma = mystructForBind.Tbox3.Text.LastIndexOf(",");
+                int lastQuote = mystructForBind.Tbox3.Text.LastIndexOf("\"");
+                bool hasIconIndex = lastComma != -1 && lastQuote > lastComma && mystructForBind.Tbox3.Text.Substring(lastComma + 1, lastQuote - lastComma - 1).Trim().All(char.IsDigit);
 
                 // This writes the chosen icon index just before the closing quote. If there is no
-                // comma yet, it is inserted: "C:\a.dll" in quotes with 2 selected becomes
-                // "C:\a.dll,2" in quotes. If there is a comma, everything from the last comma up
+                // index yet, it is inserted: "C:\a.dll" in quotes with 2 selected becomes
+                // "C:\a.dll,2" in quotes. If there is one, everything from the last comma up
                 // to the last quote is replaced, so "C:\a.dll,5" becomes "C:\a.dll,2". Text
                 // without a double quote is left unchanged.
-                if (mystructForBind.Tbox3.Text != "" & !mystructForBind.Tbox3.Text.Contains(",") & mystructForBind.Tbox3.Text.Contains("\""))
+                if (mystructForBind.Tbox3.Text != "" & !hasIconIndex & mystructForBind.Tbox3.Text.Contains("\""))
                 {
                     tbox3 = mystructForBind.Tbox3.Text.Substring(0, mystructForBind.Tbox3.Text.LastIndexOf("\""));
                     tbox3last = mystructForBind.Tbox3.Text.Substring(mystructForBind.Tbox3.Text.LastIndexOf("\""));
                     mystructForBind.Tbox3.Text = tbox3 + "," + selAsIco + tbox3last;
                 }
-                else if (mystructForBind.Tbox3.Text != "" & mystructForBind.Tbox3.Text.Contains(",") & mystructForBind.Tbox3.Text.Contains("\""))
+                else if (mystructForBind.Tbox3.Text != "" & hasIconIndex & mystructForBind.Tbox3.Text.Contains("\""))
                 {
                     tbox3 = mystructForBind.Tbox3.Text.Substring(0, mystructForBind.Tbox3.Text.LastIndexOf(","));
                     tbox3last = mystructForBind.Tbox3.Text.Substring(mystructForBind.Tbox3.Text.LastIndexOf("\""));
