@@ -208,19 +208,17 @@ namespace IxraTro {
             }
             foreach (var item in lstFinalPathOfLanguageFile) {
 
-                // A missing file is skipped without any message.
+                // A missing, empty or malformed file gives an empty dictionary, so the i-th
+                // dictionary stays the i-th language's; a missing file shows no message.
+                Dictionary<string, string> dictStrStr = new Dictionary<string, string>();
                 if (CheckFileExists(item)) {
 
                     using (StreamReader reader = new StreamReader(item)) {
                         string fileContent = reader.ReadToEnd();
                         try {
-                            Dictionary<string, string> dictStrStr = new Dictionary<string, string>();
-                            dictStrStr = JsonConvert.DeserializeObject<Dictionary<string, string>>(fileContent);
-
-                            listDictStrStrSkipVariables.Add(dictStrStr);
+                            dictStrStr = JsonConvert.DeserializeObject<Dictionary<string, string>>(fileContent) ?? dictStrStr;
                         } catch (JsonReaderException jex) {
-                            // A malformed file is reported and skipped, and the remaining files
-                            // still load.
+                            // A malformed file is reported, and the remaining files still load.
                             ModernWpf.MessageBox.Show("ERROR! in JSON file: " + item + ": " + jex.Message);
                         } catch (JsonSerializationException jex) {
                             ModernWpf.MessageBox.Show("ERROR! in JSON file: " + item + ": " + jex.Message);
@@ -229,22 +227,25 @@ namespace IxraTro {
 
 
                 }
+                listDictStrStrSkipVariables.Add(dictStrStr);
 
 
             }
             try {
-                // Pairing by index assumes the i-th parsed dictionary belongs to the i-th language
-                // in listSSWLanguage, so this holds only when every tag file loaded.
+                // Pairing by index: the i-th dictionary belongs to the i-th language in
+                // listSSWLanguage.
                 for (int i = 0; i < listDictStrStrSkipVariables.Count; i++) {
 
                     string sLangCode = "";
                     sLangCode = lstLanguageCodes[i];
 
                     Dictionary<string, string> varDictTemp = listDictStrStrSkipVariables[i];
+                    // A file without the skip key shows the key itself, as every missing key does.
+                    string skip = varDictTemp.ContainsKey(sSkip) ? varDictTemp[sSkip] : sSkip;
 
                     // A language code that appears twice makes Add throw ArgumentException.
-                    dictStrStrSkipVariables.Add(sLangCode, varDictTemp[sSkip]);
-                    listStringSkip.Add(varDictTemp[sSkip]);
+                    dictStrStrSkipVariables.Add(sLangCode, skip);
+                    listStringSkip.Add(skip);
                 }
             } catch (JsonReaderException jex) {
                 ModernWpf.MessageBox.Show("ERROR! " + jex.Message);
