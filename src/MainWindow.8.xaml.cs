@@ -29,9 +29,6 @@ namespace IxraTro
                             MenuItem childItem = new MenuItem();
                             childItem.Header = SSWLanguageTranslations.Name;
 
-                            // This default instance is what gets registered if construction below
-                            // throws on the first pass; on later passes newSSW still holds the
-                            // previous pass's instance.
                             SSWLanguage newSSW = new SSWLanguage();
 
                             // Each element of the entry yields its own SSWLanguage, Click handler,
@@ -86,11 +83,10 @@ namespace IxraTro
                                 catch (Exception ex)
                                 {
                                     // The message shows the failing JSON text and the exception
-                                    // text, then the loop moves on.
+                                    // text, then the loop moves on without this language.
                                     ModernWpf.MessageBox.Show("Error: " + fetchTranslation.ToString() + " : " + ex.Message.ToString());
+                                    continue;
                                 }
-                                // This runs after the catch, so the handler and list entry are
-                                // added even when reading the fields failed.
                                 childItem.Click += newSSW.LanguageFunction;
                                 listSSWLanguage.Add(newSSW);
 
