@@ -423,12 +423,12 @@ namespace IxraTro
                     line = ReplaceStringWithDict(line);
                     try
                     {
-                        // On a parse error this assignment never happens, so arrayJSONToolTips
-                        // keeps its previous value and the loop below still reads from it.
                         arrayJSONToolTips = JsonConvert.DeserializeObject(line);
                     }
-                    catch (JsonReaderException e)
+                    catch (JsonException e)
                     {
+                        // A malformed file gives no tooltips, not those of the language before.
+                        arrayJSONToolTips = null;
                         ModernWpf.MessageBox.Show("ERROR! in JSON file: " + toolTipFilename + ": " + e.Message);
                     }
                 }
