@@ -11,7 +11,7 @@ namespace IxraTro
     {
         private void GetWinVerAndEditionId()
         {
-            RegistryKey regKeyWinVerEditionID = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion");
+            using RegistryKey regKeyWinVerEditionID = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion");
             string currentBuildNumber = regKeyWinVerEditionID.GetValue("CurrentBuildNumber").ToString();
             // The build number and its update revision (UBR), e.g. 22631 and 4100, are what
             // CompareWindowsBuildsAndDecide compares with the online values.

@@ -29,10 +29,10 @@ namespace IxraTro
 			{
 				// Non-success HTTP statuses also raise WebException, so they are ignored like
 				// network failures.
-				WebResponse myFileWebResponse = tmpFileWebRequest.GetResponse();
-				Stream GitHubStream = myFileWebResponse.GetResponseStream();
+				using WebResponse myFileWebResponse = tmpFileWebRequest.GetResponse();
+				using Stream GitHubStream = myFileWebResponse.GetResponseStream();
 
-				StreamReader TmpReader = new StreamReader(GitHubStream);
+				using StreamReader TmpReader = new StreamReader(GitHubStream);
 				string tmp_string_read = TmpReader.ReadToEnd();
 				// Untyped deserialization yields a JObject read dynamically; a missing key gives
 				// null, whose ToString() throws and reaches the message box.
