@@ -26,9 +26,9 @@ namespace IxraTro
 			FileVersionInfo myFileVersionInfo = FileVersionInfo.GetVersionInfo(fullPath);
 			string sIfExistsLegalCopyright = myFileVersionInfo.LegalCopyright;
 			// Splits at "©", keeping it in the first part; without "©" the first part is empty.
-			string Copywrite = sIfExistsLegalCopyright.Substring(0, sIfExistsLegalCopyright.IndexOf("©") + 1);
-			string Name = sIfExistsLegalCopyright.Substring(sIfExistsLegalCopyright.IndexOf("©") + 1);
-			string szCopyrightYears = Copywrite + " 2026 -" + Name;
+			string copyright = sIfExistsLegalCopyright.Substring(0, sIfExistsLegalCopyright.IndexOf("©") + 1);
+			string copyrightHolder = sIfExistsLegalCopyright.Substring(sIfExistsLegalCopyright.IndexOf("©") + 1);
+			string szCopyrightYears = copyright + " 2026 -" + copyrightHolder;
 			tbCopyright.Text = szCopyrightYears;
 
 			// Scale "150" with adjust "20" gives (200+20)*1.5 = 330.

@@ -18,9 +18,9 @@ namespace IxraTro
         /// </summary>
         private void ChangeLabelWidthOfSection(Section sec, int iWidth)
         {
-            foreach (Label stuff in sec.Labels)
+            foreach (Label lbl in sec.Labels)
             {
-                stuff.Width = iWidth;
+                lbl.Width = iWidth;
             }
         }
 

@@ -24,55 +24,55 @@ namespace IxraTro
             listMenuItemFS = new List<MenuItem>();
             listSSWFontScale = new List<SSWFontScale>();
 
-            // get the font scale wrappers
-            foreach (var wfs in arrayJSONWFS)
+            // get the font scale groups
+            foreach (var fontScaleGroup in arrayJSONWFS)
             {
-                // for each serie
+                // for each font scale
                 try
                 {
-                    foreach (var serie in wfs)
+                    foreach (var fontScale in fontScaleGroup)
                     {
-                        // the section for that serie
+                        // the entries for that font scale
                         try
                         {
-                            // An exception while enumerating sections is caught per serie: the
-                            // rest of that serie is dropped, but the next serie is still read.
-                            foreach (var section in serie)
+                            // An exception while enumerating entries is caught per font scale: the
+                            // rest of that font scale is dropped, but the next one is still read.
+                            foreach (var scaleEntry in fontScale)
                             {
                                 // create a new SSWFontScale
                                 SSWFontScale sswFontScale = new SSWFontScale();
                                 // setup it
                                 try
                                 {
-                                    // A missing serie name or label width becomes an empty string,
-                                    // so the constructor never receives null.
+                                    // A missing font scale name or label width becomes an empty
+                                    // string, so the constructor never receives null.
                                     string name = "";
-                                    if (serie.Name != null) name = serie.Name;
+                                    if (fontScale.Name != null) name = fontScale.Name;
 
-                                    string wrapper = "";
-                                    if (section.LabelWidth != null) wrapper = section.LabelWidth;
+                                    string labelWidth = "";
+                                    if (scaleEntry.LabelWidth != null) labelWidth = scaleEntry.LabelWidth;
 
-                                    sswFontScale = new SSWFontScale(name, wrapper);
+                                    sswFontScale = new SSWFontScale(name, labelWidth);
                                 }
                                 catch (Exception ex)
                                 {
-                                    ModernWpf.MessageBox.Show("Error: " + section.ToString() + " : " + ex.Message.ToString());
+                                    ModernWpf.MessageBox.Show("Error: " + scaleEntry.ToString() + " : " + ex.Message.ToString());
                                 }
                                 // The entry is added even when setup threw, so the list keeps
-                                // exactly one item per section; a failed section leaves a
+                                // exactly one item per entry; a failed entry leaves a
                                 // default-constructed SSWFontScale.
                                 listSSWFontScale.Add(sswFontScale);
                             }
                         }
                         catch (Exception ex) 
                         { 
-                            ModernWpf.MessageBox.Show("Error: " + serie.ToString() + " : " + ex.Message.ToString()); 
+                            ModernWpf.MessageBox.Show("Error: " + fontScale.ToString() + " : " + ex.Message.ToString()); 
                         }
                     }
                 }
                 catch (Exception ex) 
                 { 
-                    ModernWpf.MessageBox.Show("Error: " + wfs.ToString() + " : " + ex.Message.ToString()); 
+                    ModernWpf.MessageBox.Show("Error: " + fontScaleGroup.ToString() + " : " + ex.Message.ToString()); 
                 }
             }
         }

@@ -21,13 +21,13 @@ namespace IxraTro
 				GetLanguageTwoCharacterOfCurrentOperatingSystem();
 			}
 
-			foreach(SSWWindowScale SSW in listSSWWindowScale)
+			foreach(SSWWindowScale windowScale in listSSWWindowScale)
 			{
 				// No break, so when several entries match, the last one in the list wins; with no
 				// match the current scale is kept.
-				if(SSW.Code == OSLanguage & SSW.Header.Contains(windowScalePreset.ToString()))
+				if(windowScale.Code == OSLanguage & windowScale.Header.Contains(windowScalePreset.ToString()))
 				{
-					currentSSWWindowScale = SSW;
+					currentSSWWindowScale = windowScale;
 				}
 			}
 
@@ -36,11 +36,11 @@ namespace IxraTro
 			if(!listCodeLanguages.Contains(OSLanguage))
 			{
 				OSLanguage = "en";
-				foreach(SSWWindowScale SSW in listSSWWindowScale)
+				foreach(SSWWindowScale windowScale in listSSWWindowScale)
 				{
-					if(SSW.Code == OSLanguage & SSW.Header.Contains(windowScalePreset.ToString()))
+					if(windowScale.Code == OSLanguage & windowScale.Header.Contains(windowScalePreset.ToString()))
 					{
-						currentSSWWindowScale = SSW;
+						currentSSWWindowScale = windowScale;
 					}
 				}
 			}
@@ -53,23 +53,23 @@ namespace IxraTro
 				GetLanguageTwoCharacterOfCurrentOperatingSystem();
 			}
 
-			foreach (SSWFontScale SSFS in listSSWFontScale)
+			foreach (SSWFontScale fontScale in listSSWFontScale)
 			{
 				// Font presets match on the header only, not the language code.
-				if (SSFS.Header.Contains(fontScalePreset.ToString()))
+				if (fontScale.Header.Contains(fontScalePreset.ToString()))
 				{
-					currentSSWFontScale = SSFS;
+					currentSSWFontScale = fontScale;
 				}
 			}
 		}
 
 		public void GetLanguageAndSetCurrentSSWToolTipScaleToWrapperConfigPresetChangeToolTipScale()
 		{
-			foreach(SSWToolTipScale SSTS in listSSWToolTipScale)
+			foreach(SSWToolTipScale toolTipScale in listSSWToolTipScale)
 			{
-				if(SSTS.Header.Contains(toolTipScalePreset.ToString()))
+				if(toolTipScale.Header.Contains(toolTipScalePreset.ToString()))
 				{
-					currentSSWToolTipScale = SSTS;
+					currentSSWToolTipScale = toolTipScale;
 				}
 			}
 		}

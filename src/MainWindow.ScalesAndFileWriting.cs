@@ -91,10 +91,10 @@ namespace IxraTro
 
             sScaleSelected = currentSSWWindowScale.Header;
 
-            foreach (ToolTip sspk in listAllToolTips)
+            foreach (ToolTip toolTip in listAllToolTips)
             {
                 // Base tooltip size 14 follows the window scale: 125 gives 17.5.
-                sspk.FontSize = 14 * (double.Parse(sScaleSelected) / 100);
+                toolTip.FontSize = 14 * (double.Parse(sScaleSelected) / 100);
             }
             ColorWindowScalesMenu();
         }
@@ -157,11 +157,11 @@ namespace IxraTro
         {
             sToolTipScaleSelected = currentSSWToolTipScale.Header;
 
-            foreach (System.Windows.Controls.ToolTip sspk in listAllToolTips)
+            foreach (System.Windows.Controls.ToolTip toolTip in listAllToolTips)
             {
                 // The size is the tooltip header value itself, replacing any size set from the
                 // window scale.
-                sspk.FontSize = int.Parse(sToolTipScaleSelected);
+                toolTip.FontSize = int.Parse(sToolTipScaleSelected);
             }
             ColorToolTipScalesMenu();
         }
@@ -186,11 +186,11 @@ namespace IxraTro
             sScaleSelected = currentSSWWindowScale.Header;
             sToolTipScaleSelected = currentSSWToolTipScale.Header;
 
-            foreach (ToolTip sspk in listAllToolTips)
+            foreach (ToolTip toolTip in listAllToolTips)
             {
                 // Overwritten by ToolTipScaleUI below, which runs last, so tooltips end at the
                 // tooltip scale value alone.
-                sspk.FontSize = int.Parse(sToolTipScaleSelected) * (double.Parse(sScaleSelected) / 100);
+                toolTip.FontSize = int.Parse(sToolTipScaleSelected) * (double.Parse(sScaleSelected) / 100);
             }
             ColorWindowScalesMenu();
             ColorToolTipScalesMenu();
@@ -214,9 +214,9 @@ namespace IxraTro
             sFontScaleSelected = currentSSWFontScale.Header;
             foreach (MenuItem mi in listMenuItemFS)
             {
-                SSWFontScale sspk = (SSWFontScale)mi.DataContext;
+                SSWFontScale fontScale = (SSWFontScale)mi.DataContext;
                 // Substring match, so every header containing the selected text is highlighted.
-                var contains = sspk.Header.ToString().Contains(sFontScaleSelected);
+                var contains = fontScale.Header.ToString().Contains(sFontScaleSelected);
                 if (contains)
                 {
                     mi.Foreground = (Brush)Brushes.White;
@@ -238,8 +238,8 @@ namespace IxraTro
             sToolTipScaleSelected = currentSSWToolTipScale.Header;
             foreach (MenuItem mi in listMenuItemTS)
             {
-                SSWToolTipScale sspk = (SSWToolTipScale)mi.DataContext;
-                var contains = sspk.Header.ToString().Contains(sToolTipScaleSelected);
+                SSWToolTipScale toolTipScale = (SSWToolTipScale)mi.DataContext;
+                var contains = toolTipScale.Header.ToString().Contains(sToolTipScaleSelected);
                 if (contains)
                 {
                     mi.Foreground = (Brush)Brushes.White;
@@ -259,9 +259,9 @@ namespace IxraTro
 
             foreach (MenuItem mi in listMenuItemWS)  //listMenuItemWS
             {
-                SSWWindowScale sspk = (SSWWindowScale)mi.DataContext;
+                SSWWindowScale windowScale = (SSWWindowScale)mi.DataContext;
                 // Exact match, unlike the font and tooltip menus.
-                if (sspk.Header == sScaleSelected)
+                if (windowScale.Header == sScaleSelected)
                 {
                     mi.Foreground = (Brush)Brushes.White;
                     mi.Background = blue;

@@ -156,9 +156,9 @@ namespace IxraTro {
             // %ProgramW6432% points to the 64-bit Program Files even from a 32-bit process; where
             // it is undefined the text stays unexpanded, the check fails and the result is "no".
             string wow6432LocationOfPS7 = Environment.ExpandEnvironmentVariables("%ProgramW6432%");
-            string fileLocation_Of_powerShell7 = wow6432LocationOfPS7 + @"\PowerShell\7\pwsh.exe";
+            string powerShellFileLocation = wow6432LocationOfPS7 + @"\PowerShell\7\pwsh.exe";
 
-            if (CheckFileExists(fileLocation_Of_powerShell7)) {
+            if (CheckFileExists(powerShellFileLocation)) {
                 //Windows PowerShell 7 is installed
                 powerShellVersion7Installed = "yes";
             } else {
@@ -167,9 +167,9 @@ namespace IxraTro {
             }
 
             string sdir = Environment.SystemDirectory;
-            fileLocation_Of_powerShell7 = sdir + @"\WindowsPowerShell\v1.0\powershell.exe";
+            powerShellFileLocation = sdir + @"\WindowsPowerShell\v1.0\powershell.exe";
 
-            if (CheckFileExists(fileLocation_Of_powerShell7)) {
+            if (CheckFileExists(powerShellFileLocation)) {
                 //Windows PowerShell 5.1 is installed
                 powerShellVersion5_1Installed = "yes";
             } else {

@@ -24,21 +24,21 @@ namespace IxraTro
             listMenuItemWS = new List<MenuItem>();
             listSSWWindowScale = new List<SSWWindowScale>();
 
-            foreach (dynamic deviceJSON in arrayJSONWWS)
+            foreach (dynamic languageGroupJSON in arrayJSONWWS)
             {
                 // Each nesting level has its own catch, so a malformed entry skips only its own
                 // subtree, and every failure shows a separate modal message.
                 try
                 {
-                    foreach (dynamic extendedCardJSON in deviceJSON)
+                    foreach (dynamic languageJSON in languageGroupJSON)
                     {
                         try
                         {
-                            foreach (dynamic resolutionJSON in extendedCardJSON)
+                            foreach (dynamic scaleGroupJSON in languageJSON)
                             {
                                 try
                                 {
-                                    foreach (dynamic windowScaleJSON in resolutionJSON)
+                                    foreach (dynamic scaleJSON in scaleGroupJSON)
                                     {
                                         try
                                         {
@@ -51,33 +51,33 @@ namespace IxraTro
                                             // When an entry holds several settings, each one
                                             // replaces the record, so only the last setting that
                                             // succeeds is kept.
-                                            foreach (dynamic scaleSettingJSON in windowScaleJSON)
+                                            foreach (dynamic scaleEntryJSON in scaleJSON)
                                             {
                                                 try
                                                 {
-                                                    string deviceID = "";
-                                                    string vSyncType = "";
-                                                    string height = "";
-                                                    // The device ID is the card entry's property name,
-                                                    // trimmed, not the name of the device entry.
-                                                    deviceID = (extendedCardJSON.Name).ToString().Trim();
+                                                    string languageCode = "";
+                                                    string scaleName = "";
+                                                    string heightAdjust = "";
+                                                    // The language code is the language entry's property
+                                                    // name, trimmed, not the name of the group entry.
+                                                    languageCode = languageJSON.Name.ToString().Trim();
 
                                                     // A missing name or height leaves an empty string
                                                     // rather than failing the record.
-                                                    if (windowScaleJSON.Name != null)
+                                                    if (scaleJSON.Name != null)
                                                     {
-                                                        vSyncType = windowScaleJSON.Name;
+                                                        scaleName = scaleJSON.Name;
                                                     }
-                                                    if (scaleSettingJSON.HeightAdjustInPixels != null)
+                                                    if (scaleEntryJSON.HeightAdjustInPixels != null)
                                                     {
-                                                        height = scaleSettingJSON.HeightAdjustInPixels;
+                                                        heightAdjust = scaleEntryJSON.HeightAdjustInPixels;
                                                     }
 
-                                                    sSWWindowScale = new SSWWindowScale(deviceID, vSyncType, height);
+                                                    sSWWindowScale = new SSWWindowScale(languageCode, scaleName, heightAdjust);
                                                 }
-                                                catch (Exception eJSONE)
+                                                catch (Exception ex)
                                                 {
-                                                    ModernWpf.MessageBox.Show("Error: " + scaleSettingJSON.ToString() + " : " + eJSONE.Message.ToString());
+                                                    ModernWpf.MessageBox.Show("Error: " + scaleEntryJSON.ToString() + " : " + ex.Message.ToString());
                                                 }
                                             }
 
@@ -86,30 +86,30 @@ namespace IxraTro
                                             // default one.
                                             listSSWWindowScale.Add(sSWWindowScale);
                                         }
-                                        catch (Exception eJSONweI)
+                                        catch (Exception ex)
                                         {
-                                            ModernWpf.MessageBox.Show("Error: " + windowScaleJSON.ToString() + " : " + eJSONweI.Message.ToString());
+                                            ModernWpf.MessageBox.Show("Error: " + scaleJSON.ToString() + " : " + ex.Message.ToString());
                                             continue;
                                         }
                                     }
                                 }
-                                catch (Exception eJSONwr)
+                                catch (Exception ex)
                                 {
-                                    ModernWpf.MessageBox.Show("Error: " + resolutionJSON.ToString() + " : " + eJSONwr.Message.ToString());
+                                    ModernWpf.MessageBox.Show("Error: " + scaleGroupJSON.ToString() + " : " + ex.Message.ToString());
                                     continue;
                                 }
                             }
                         }
-                        catch (Exception eJSONea)
+                        catch (Exception ex)
                         {
-                            ModernWpf.MessageBox.Show("Error: " + extendedCardJSON.ToString() + " : " + eJSONea.Message.ToString());
+                            ModernWpf.MessageBox.Show("Error: " + languageJSON.ToString() + " : " + ex.Message.ToString());
                             continue;
                         }
                     }
                 }
-                catch (Exception eJSON)
+                catch (Exception ex)
                 {
-                    ModernWpf.MessageBox.Show("Error: " + deviceJSON.ToString() + " : " + eJSON.Message.ToString());
+                    ModernWpf.MessageBox.Show("Error: " + languageGroupJSON.ToString() + " : " + ex.Message.ToString());
                     continue;
                 }
             }

@@ -28,7 +28,7 @@ namespace IxraTro
                                 {
                                     foreach (dynamic scale in scaleGroup)
                                     {
-                                        MenuItem aa = new MenuItem();
+                                        MenuItem menuItem = new MenuItem();
                                         string scalePer = "";
                                         // A non-numeric preset name throws here, and the catch
                                         // around the language loop then silently drops the rest of
@@ -47,8 +47,8 @@ namespace IxraTro
                                         {
                                             scalePer += sScaleUp + " " + scale.Name + "%";
                                         }
-                                        aa.Header = scalePer;
-                                        SSWWindowScale _WindowScale = new SSWWindowScale();
+                                        menuItem.Header = scalePer;
+                                        SSWWindowScale windowScale = new SSWWindowScale();
                                         foreach (dynamic scaleEntry in scale)
                                         {
                                             try
@@ -70,17 +70,17 @@ namespace IxraTro
                                                 // If this fails, the message is shown and the item
                                                 // still gets the instance from the previous entry,
                                                 // or the default one created above.
-                                                _WindowScale = new SSWWindowScale(languageName, scaleName, heightAdjust);
+                                                windowScale = new SSWWindowScale(languageName, scaleName, heightAdjust);
                                             }
                                             catch (Exception ex)
                                             {
                                                 ModernWpf.MessageBox.Show("Error: " + scaleGroup.ToString() + " : " + ex.Message.ToString());
                                             }
 
-                                            aa.DataContext = _WindowScale;
-                                            aa.Click += new RoutedEventHandler(_WindowScale.WindowScaleFunction);
-                                            menuWindowScale.Items.Add(aa);
-                                            listMenuItemWS.Add(aa);
+                                            menuItem.DataContext = windowScale;
+                                            menuItem.Click += new RoutedEventHandler(windowScale.WindowScaleFunction);
+                                            menuWindowScale.Items.Add(menuItem);
+                                            listMenuItemWS.Add(menuItem);
                                         }
                                     }
                                 }
