@@ -368,7 +368,7 @@ namespace IxraTro
             //opening JSON file
             if (CheckFileExists(wrapperConfigJSONFilename))
             {
-                using (System.IO.StreamReader r = new System.IO.StreamReader(wrapperConfigJSONFilename))
+                using (StreamReader r = new StreamReader(wrapperConfigJSONFilename))
                 {
                     string json = r.ReadToEnd();
                     // Malformed JSON is reported in a message box and leaves arrayJSONWC
@@ -393,7 +393,7 @@ namespace IxraTro
             //opening JSON file
             if (CheckFileExists(wrapperLocalizationsJSONFilename))
             {
-                using (System.IO.StreamReader r = new System.IO.StreamReader(wrapperLocalizationsJSONFilename))
+                using (StreamReader r = new StreamReader(wrapperLocalizationsJSONFilename))
                 {
                     string json = r.ReadToEnd();
                     // Malformed JSON is reported in a message box and leaves arrayJSONWL

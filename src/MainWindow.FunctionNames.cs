@@ -21,11 +21,10 @@ namespace IxraTro{
         private List<string> ReturnAllFunctionNamesOnly(string region, string dataVersion, string winVer){
             var FunctionsOnly = new List<string>();
             JValue TestJValue = new JValue("true");
-            foreach (var ItemA in (dynamic)arrayJSON) //Json object
+            foreach (var Item in arrayJSON) //Json object
             {
                 try
                 {
-                    dynamic Item = ItemA;
                     int counter = 0;
 
                     if(Item.Region == region){
@@ -49,7 +48,7 @@ namespace IxraTro{
                 {
                     // A failing entry only shows a message, and the loop goes on with the next
                     // one.
-                    ModernWpf.MessageBox.Show(ItemA.Function.ToString() + " error! " + ex.Message);
+                    ModernWpf.MessageBox.Show(Item.Function.ToString() + " error! " + ex.Message);
                 }
             }
             return FunctionsOnly;

@@ -39,19 +39,19 @@ namespace IxraTro
 				arrayJSONSSReleasesFromGitHub = JsonConvert.DeserializeObject(tmp_string_read);
 
 				// PS 5.1 and PS 7 variants share one key, so they always get the same version.
-				SSWin10PS51VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10.ToString();
-				SSWin10PS7VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10.ToString();
-				SSWin10LTSC2019VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10_LTSC_2019.ToString();
-				SSWin10LTSC2021VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10_LTSC_2021.ToString();
-				SSWin11LTSC2024PS51VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11_LTSC_2024.ToString();
-				SSWin11LTSC2024PS7VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11_LTSC_2024.ToString();
-				SSWin11PS51VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
-				SSWin11PS7VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
+				SSWin10PS51VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10.ToString();
+				SSWin10PS7VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10.ToString();
+				SSWin10LTSC2019VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10_LTSC_2019.ToString();
+				SSWin10LTSC2021VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_10_LTSC_2021.ToString();
+				SSWin11LTSC2024PS51VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11_LTSC_2024.ToString();
+				SSWin11LTSC2024PS7VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11_LTSC_2024.ToString();
+				SSWin11PS51VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
+				SSWin11PS7VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
 				// ARM variants read the plain Windows 11 key.
-				SSWin11ARMPS51VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
-				SSWin11ARMPS7VersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
+				SSWin11ARMPS51VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
+				SSWin11ARMPS7VersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Windows_11.ToString();
 
-				SSWVersionFromGitHub = (string)arrayJSONSSReleasesFromGitHub.Sophia_Script_Wrapper.ToString();
+				SSWVersionFromGitHub = arrayJSONSSReleasesFromGitHub.Sophia_Script_Wrapper.ToString();
 			}
 			catch (WebException)
 			{

@@ -124,14 +124,14 @@ namespace IxraTro
             {
                 // 14 is the base font size, so checkboxes are scaled rather than resized: fs 18
                 // gives a factor of about 1.29.
-                float fsv = float.Parse(fs.ToString()) / 14;
+                float fsv = fs / 14f;
                 chk.LayoutTransform = new ScaleTransform(1 * fsv, 1 * fsv);
             }
             foreach (CheckComboBox cmbchk in listAllCmbchks)
             {
                 foreach (CheckBox chk in cmbchk.LstChk)
                 {
-                    float fsv = float.Parse(fs.ToString()) / 14;
+                    float fsv = fs / 14f;
                     chk.LayoutTransform = new ScaleTransform(1 * fsv, 1 * fsv);
                 }
                 cmbchk.MainCmb.FontSize = fs;
@@ -146,7 +146,7 @@ namespace IxraTro
                 if ("btnSave".Equals(b.Tag))
                 {
                     // The save button is pushed right by the same width given to the labels.
-                    b.Margin = new Thickness(int.Parse(ws.ToString()), 0, 0, 0);
+                    b.Margin = new Thickness(ws, 0, 0, 0);
                 }
             }
 
@@ -157,7 +157,7 @@ namespace IxraTro
         {
             sToolTipScaleSelected = currentSSWToolTipScale.Header;
 
-            foreach (System.Windows.Controls.ToolTip toolTip in listAllToolTips)
+            foreach (ToolTip toolTip in listAllToolTips)
             {
                 // The size is the tooltip header value itself, replacing any size set from the
                 // window scale.
@@ -219,7 +219,7 @@ namespace IxraTro
                 var contains = fontScale.Header.ToString().Contains(sFontScaleSelected);
                 if (contains)
                 {
-                    mi.Foreground = (Brush)Brushes.White;
+                    mi.Foreground = Brushes.White;
                     mi.Background = blue;
                 }
             }
@@ -242,7 +242,7 @@ namespace IxraTro
                 var contains = toolTipScale.Header.ToString().Contains(sToolTipScaleSelected);
                 if (contains)
                 {
-                    mi.Foreground = (Brush)Brushes.White;
+                    mi.Foreground = Brushes.White;
                     mi.Background = blue;
                 }
             }
@@ -263,7 +263,7 @@ namespace IxraTro
                 // Exact match, unlike the font and tooltip menus.
                 if (windowScale.Header == sScaleSelected)
                 {
-                    mi.Foreground = (Brush)Brushes.White;
+                    mi.Foreground = Brushes.White;
                     mi.Background = blue;
                 }
             }

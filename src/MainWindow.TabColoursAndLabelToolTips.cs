@@ -17,10 +17,10 @@ namespace IxraTro
         /// </summary>
         private void EnableDisableTabs_ChangeTabHeaderColours()
         {
-            System.Windows.Media.Color ColorWhite = (System.Windows.Media.Color)ColorConverter.ConvertFromString("White");
-            System.Windows.Media.Color ColorBlack = (System.Windows.Media.Color)ColorConverter.ConvertFromString("Black");
-            System.Windows.Media.Color ColorDefenderRed = Color.FromRgb(0x94, 0x0, 0x0);
-            System.Windows.Media.Color ColorNewCustomBLue = Color.FromRgb(0x29, 0x6C, 0x9F);
+            Color ColorWhite = (Color)ColorConverter.ConvertFromString("White");
+            Color ColorBlack = (Color)ColorConverter.ConvertFromString("Black");
+            Color ColorDefenderRed = Color.FromRgb(0x94, 0x0, 0x0);
+            Color ColorNewCustomBLue = Color.FromRgb(0x29, 0x6C, 0x9F);
 
             // All four values must agree: the loaded preset, the detected OS year and an
             // Enterprise edition. String comparison is case-sensitive, so "LTSC2019" would not
