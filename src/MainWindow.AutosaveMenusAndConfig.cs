@@ -208,8 +208,6 @@ namespace IxraTro
             {
                 try
                 {
-                    SSWToolTipScale ssws = new SSWToolTipScale();
-                    List<string> listStringHeader = new List<string>();
                     JArray jarrayHeaders = new JArray();
                     if (itemJSONWTS.Header != null)
                     {
@@ -217,7 +215,7 @@ namespace IxraTro
                     }
                     foreach (JToken item in jarrayHeaders)
                     {
-                        ssws = new SSWToolTipScale(item.ToString());
+                        SSWToolTipScale ssws = new SSWToolTipScale(item.ToString());
                         listSSWToolTipScale.Add(ssws);
                     }
                 }
@@ -238,9 +236,7 @@ namespace IxraTro
             foreach (SSWToolTipScale item in listSSWToolTipScale)
             {
                 MenuItem mItem = new MenuItem();
-                string stringHeader = "";
-                stringHeader = item.Header.ToString();
-                mItem.Header = stringHeader;
+                mItem.Header = item.Header.ToString();
                 mItem.DataContext = item;
                 mItem.Click += item.ToolTipScaleFunction;
                 menuToolTips.Items.Add(mItem);

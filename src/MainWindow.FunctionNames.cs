@@ -20,7 +20,6 @@ namespace IxraTro{
         
         private List<string> ReturnAllFunctionNamesOnly(string region, string dataVersion, string winVer){
             var FunctionsOnly = new List<string>();
-            JValue TestJValue = new JValue("true");
             foreach (var Item in arrayJSON) //Json object
             {
                 try

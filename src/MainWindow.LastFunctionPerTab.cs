@@ -93,7 +93,6 @@ namespace IxraTro
             lastFunctions.Add(sContextMenuLastFunction);
             lastFunctions.Add(sUpdatePoliciesLastFunction);
 
-            lstLastFunction = new List<string>();
             // lstLastFunction now refers to this newly built list rather than a copy of it.
             lstLastFunction = lastFunctions;
         }

@@ -280,18 +280,15 @@ namespace IxraTro
                 // alone gets the message that the .ps1 has to be in that folder.
                 if (!psm1Exists & !ps1Exists)
                 {
-                    string messageDoesNotExistPS1andPSM1 = selectFileName + " " + messageBoxDoesNotExist + "\nSophia.psm1 " + messageBoxDoesNotExist;
-                    MessageBox.Show(messageDoesNotExistPS1andPSM1);
+                    MessageBox.Show(selectFileName + " " + messageBoxDoesNotExist + "\nSophia.psm1 " + messageBoxDoesNotExist);
                 }
                 else if (!ps1Exists)
                 {
-                    string messageDoesNotExistPS1 = selectFileName + " " + messageBoxDoesNotExist;
-                    MessageBox.Show(messageDoesNotExistPS1);
+                    MessageBox.Show(selectFileName + " " + messageBoxDoesNotExist);
                 }
                 else if (!psm1Exists)
                 {
-                    string messageDoesNotExistPSM1 = messageBoxPS1FileHasToBeInFolder;
-                    MessageBox.Show(messageDoesNotExistPSM1);                    
+                    MessageBox.Show(messageBoxPS1FileHasToBeInFolder);
                 }
                 return boolOpenPS1Successful;
             }
@@ -435,7 +432,6 @@ namespace IxraTro
         private void SelectUserFoldersCombobox(Section sec)
         {
             List<string> selectListUserFolders = new List<string>();
-            List<string> sKeyUF = new List<string>(uiPersonalizationSec.SelectDictStringStringUF.Keys);
             foreach (var se in uiPersonalizationSec.SelectDictStringStringUF)
             {
                 selectListUserFolders.Add(se.Key + " " + se.Value);
@@ -564,8 +560,7 @@ namespace IxraTro
                 // listed under the function Foo.
                 foreach (var bg in systemSec.SelectDictStringListStringSA)
                 {
-                    string strw = bg.Key;
-                    if (strw.Contains(functionN))
+                    if (bg.Key.Contains(functionN))
                     {
                         z.CmbTboxTboxTbox1.Items.Add(bg.Key);
                     }
@@ -586,8 +581,6 @@ namespace IxraTro
             mystructForBind.Tbox2.Text = "";
             mystructForBind.Tbox3.Text = "";
             mystructForBind.SecondComboBox.SelectedIndex = -1;
-
-            int selectedIitem = mystructForBind.CmbTboxTboxTbox1.SelectedIndex;
 
             if (mystructForBind.CmbTboxTboxTbox1.SelectedItem != null)
             {
@@ -687,8 +680,7 @@ namespace IxraTro
                     int howMuchCmbs = 0;
                     foreach (var z in systemSec.SelectDictStringListStringSA)
                     {
-                        string s = z.Key;
-                        if (s.Contains(functionN))
+                        if (z.Key.Contains(functionN))
                         {
                             howMuchCmbs++;
                         }
@@ -746,8 +738,7 @@ namespace IxraTro
             int howMuchCmbs = 0;
             foreach (var z in systemSec.SelectDictStringListStringSA)
             {
-                string s = z.Key;
-                if (s.Contains(functionN))
+                if (z.Key.Contains(functionN))
                 {
                     howMuchCmbs++;
                 }

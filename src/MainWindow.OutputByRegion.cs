@@ -44,10 +44,8 @@ namespace IxraTro
                 {
                     for (int j = 0; j < sec.ListCmbRequiredIA[i].LstStrMainArg.Count; j++)
                     {
-                        string functionName = "";
-
                         // Construct the function name
-                        functionName = sec.ListCmbRequiredIA[i].CmbFunctionName + " -" +
+                        string functionName = sec.ListCmbRequiredIA[i].CmbFunctionName + " -" +
                             sec.ListCmbRequiredIA[i].LstStrMainArg[j];
 
                         // If the argument is blank, remove "- "
@@ -278,8 +276,7 @@ namespace IxraTro
                 // InvalidOperationException.
                 foreach (var kvp in pairs.ToArray())
                 {
-                    var key = kvp.Key.ToString();
-                    string checkKey = key;
+                    string checkKey = kvp.Key;
 
                     // If a line in the file contains the combination box's service,
                     if (line.Contains(checkKey))
@@ -402,8 +399,7 @@ namespace IxraTro
                 // Iterate over the special functions
                 foreach (var kvp in pairs.ToArray())
                 {
-                    var key = kvp.Key.ToString();
-                    string checkKey = key;
+                    string checkKey = kvp.Key;
 
                     // If a line in the file contains the combination box's service,
                     if (line.Contains(checkKey))
@@ -447,8 +443,7 @@ namespace IxraTro
                     {
                         for (int j = 0; j < sec.ListCmbRequiredIA[i].LstStrMainArg.Count; j++)
                         {
-                            string functionName = "";
-                            functionName = sec.ListCmbRequiredIA[i].CmbFunctionName + " -" +
+                            string functionName = sec.ListCmbRequiredIA[i].CmbFunctionName + " -" +
                                     sec.ListCmbRequiredIA[i].LstStrMainArg[j];
                             // If the argument is blank, remove "- "
                             if (sec.ListCmbRequiredIA[i].LstStrMainArg[j] == "")
@@ -492,8 +487,7 @@ namespace IxraTro
 
                     foreach (var kvp in pairs.ToArray())
                     {
-                        var key = kvp.Key.ToString();
-                        string checkKey = key;
+                        string checkKey = kvp.Key;
 
                         if (line.Contains(checkKey))
                         {
@@ -521,9 +515,7 @@ namespace IxraTro
                     }
                     foreach (var dcs in sec.DictStringBooleanSpecialFunctions)
                     {
-                        string dk = dcs.Key.ToString();
-
-                        if (line.Contains(dk))
+                        if (line.Contains(dcs.Key))
                         {
                             combinationBoxCheck = true;
                         }
@@ -554,8 +546,7 @@ namespace IxraTro
                     {
                         for (int j = 0; j < sec.ListCmbRequiredIA[i].LstStrMainArg.Count; j++)
                         {
-                            string functionName = "";
-                            functionName = sec.ListCmbRequiredIA[i].CmbFunctionName + " -" +
+                            string functionName = sec.ListCmbRequiredIA[i].CmbFunctionName + " -" +
                                     sec.ListCmbRequiredIA[i].LstStrMainArg[j];
                             // If the argument is blank, remove "- "
                             if (sec.ListCmbRequiredIA[i].LstStrMainArg[j] == "")
@@ -618,10 +609,7 @@ namespace IxraTro
 
                     foreach (var kvp in pairs.ToArray())
                     {
-                        var key = kvp.Key.ToString();
-                        string tempKey = key;
-                        bool tempValue = kvp.Value; 
-                        if (line.Contains(tempKey) && tempValue)
+                        if (line.Contains(kvp.Key) && kvp.Value)
                         {
                             combinationBoxCheck = true;
                         }
@@ -644,10 +632,7 @@ namespace IxraTro
                     }
                     foreach (var dcs in sec.DictStringBooleanSpecialFunctions)
                     {
-                        string tempKey = dcs.Key.ToString();
-                        bool tempValue = dcs.Value;
-
-                        if (line.Contains(tempKey) && tempValue)
+                        if (line.Contains(dcs.Key) && dcs.Value)
                         {
                             combinationBoxCheck = true;
                         }
@@ -774,8 +759,7 @@ namespace IxraTro
 
                 if (!checkIfServicePresent && (chk.IsChecked ?? false))
                 {
-                    string value = chk.Tag.ToString();
-                    value = value.Trim();
+                    string value = chk.Tag.ToString().Trim();
                     // The Tag must be non-empty after trimming, or Substring(-1, 1) throws. A
                     // trailing "-" is removed and the rest trimmed again, so "Fn -" becomes "Fn".
                     if (value.Substring(value.Length - 1, 1) == "-")
@@ -881,9 +865,7 @@ namespace IxraTro
 
             foreach (var pair in dict)
             {
-                List<string> pairToList = new List<string>();
-
-                pairToList = pair.Value;
+                List<string> pairToList = pair.Value;
 
                 SetAssociationOpen = pair.Key.Substring(0, pair.Key.LastIndexOf("-"));
 
@@ -922,9 +904,7 @@ namespace IxraTro
 
             foreach (var pair in dict)
             {
-                List<string> pairToList = new List<string>();
-
-                pairToList = pair.Value;
+                List<string> pairToList = pair.Value;
 
                 SetAssociationOpen = pair.Key.Substring(0, pair.Key.LastIndexOf("-"));
 
@@ -1086,9 +1066,7 @@ namespace IxraTro
                 // enumerator.
                 foreach (var kvp in dcs.ToArray())
                 {
-                    var key = kvp.Key.ToString();
-                    string tempKey = key;
-                    sec.DictStringBooleanSpecialFunctions[tempKey] = false;
+                    sec.DictStringBooleanSpecialFunctions[kvp.Key] = false;
                 }
 
                 foreach (var cmb in sec.ListCmbchkPESC)

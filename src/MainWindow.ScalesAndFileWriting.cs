@@ -172,8 +172,7 @@ namespace IxraTro
             {
                 // Substring match on the header; if several items match, the last one in list
                 // order wins. If none match, the previous scale is kept.
-                var contains = mi.Header.ToString().Contains(sScaleSelected);
-                if (contains)
+                if (mi.Header.ToString().Contains(sScaleSelected))
                 {
                     currentSSWWindowScale = (SSWWindowScale)mi.DataContext;
                 }
@@ -216,8 +215,7 @@ namespace IxraTro
             {
                 SSWFontScale fontScale = (SSWFontScale)mi.DataContext;
                 // Substring match, so every header containing the selected text is highlighted.
-                var contains = fontScale.Header.ToString().Contains(sFontScaleSelected);
-                if (contains)
+                if (fontScale.Header.ToString().Contains(sFontScaleSelected))
                 {
                     mi.Foreground = Brushes.White;
                     mi.Background = blue;
@@ -239,8 +237,7 @@ namespace IxraTro
             foreach (MenuItem mi in listMenuItemTS)
             {
                 SSWToolTipScale toolTipScale = (SSWToolTipScale)mi.DataContext;
-                var contains = toolTipScale.Header.ToString().Contains(sToolTipScaleSelected);
-                if (contains)
+                if (toolTipScale.Header.ToString().Contains(sToolTipScaleSelected))
                 {
                     mi.Foreground = Brushes.White;
                     mi.Background = blue;

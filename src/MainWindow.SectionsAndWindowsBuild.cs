@@ -210,15 +210,10 @@ namespace IxraTro
         private void CompareWindowsBuildsAndDecide() {
 
             // Get build numbers once.
-            string currentOSBN = currentOSBuildNumber;
-            string currentOSBNMajor = currentOSBuildNumberMajor;
             // The major and minor strings must hold only digits within int range. Otherwise
             // int.Parse throws FormatException or OverflowException and no comparison is made.
-            int currentOSBNMajorInt = int.Parse(currentOSBNMajor);
-            string currentOSBNMinor = currentOSBuildNumberMinor;
-            int currentOSBNMinorInt = int.Parse(currentOSBNMinor);
-            string windowsOSVersionLocal = windowsOSVersion;
-            string currentOSLTSCYearLocal = currentOSLTSCYear;
+            int currentOSBNMajorInt = int.Parse(currentOSBuildNumberMajor);
+            int currentOSBNMinorInt = int.Parse(currentOSBuildNumberMinor);
 
             // Get GitHub build numbers once.
             int windows11BNMajorInt = int.Parse(SSWindows11MajorFromGitHub);
@@ -236,25 +231,25 @@ namespace IxraTro
             // GitHub at 22631.4000, installs at 22631.4100 and 26100.1000 return here and one at
             // 22631.3000 does not. An install whose major is below the GitHub major is judged by
             // the branches below.
-            if (windowsOSVersionLocal == "win11" && (currentOSBNMajorInt > windows11BNMajorInt || currentOSBNMajorInt == windows11BNMajorInt && currentOSBNMinorInt >= windows11BNMinorInt)) {
+            if (windowsOSVersion == "win11" && (currentOSBNMajorInt > windows11BNMajorInt || currentOSBNMajorInt == windows11BNMajorInt && currentOSBNMinorInt >= windows11BNMinorInt)) {
                 return;
             }
-            else if (windowsOSVersionLocal == "win11" && currentOSLTSCYearLocal == "2024" && currentOSBNMinorInt >= windows11LTSC2024BNMinorInt) {
+            else if (windowsOSVersion == "win11" && currentOSLTSCYear == "2024" && currentOSBNMinorInt >= windows11LTSC2024BNMinorInt) {
                 return;
             }
-            else if (windowsOSVersionLocal == "win10" && currentOSLTSCYearLocal == "2021" && currentOSBNMinorInt >= windows10LTSC2021BNMinorInt) {
+            else if (windowsOSVersion == "win10" && currentOSLTSCYear == "2021" && currentOSBNMinorInt >= windows10LTSC2021BNMinorInt) {
                 return;
             }
-            else if (windowsOSVersionLocal == "win10" && currentOSLTSCYearLocal == "2019" && currentOSBNMinorInt >= windows10LTSC2019BNMinorInt) {
+            else if (windowsOSVersion == "win10" && currentOSLTSCYear == "2019" && currentOSBNMinorInt >= windows10LTSC2019BNMinorInt) {
                 return;
             }
-            else if (windowsOSVersionLocal == "win10" && currentOSBNMinorInt >= windows10BNMinorInt) {
+            else if (windowsOSVersion == "win10" && currentOSBNMinorInt >= windows10BNMinorInt) {
                 return;
             }
-            else if (windowsOSVersionLocal == "win10") {
+            else if (windowsOSVersion == "win10") {
                 ModernWpf.MessageBox.Show("You Windows is out of date. Please run Windows Update. " + SSWindows10URLFromGitHub);
             }
-            else if (windowsOSVersionLocal == "win11") {
+            else if (windowsOSVersion == "win11") {
                 ModernWpf.MessageBox.Show("You Windows is out of date. Please run Windows Update. " + SSWindows11URLFromGitHub);
             }
         }

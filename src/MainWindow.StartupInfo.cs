@@ -45,10 +45,7 @@ namespace IxraTro {
 
         #region RemoveAllHyphen function
         public string RemoveAllHyphen(string sInput) {
-            string sTemp = sInput.Replace("-", "");
-            sTemp = sTemp.Replace("-", "");
-
-            return sTemp;
+            return sInput.Replace("-", "");
         }
         #endregion
 
@@ -129,8 +126,7 @@ namespace IxraTro {
         void SetToolTipDuration() {
             // Seconds to milliseconds, e.g. 2.5 gives 2500; Convert.ToInt32 rounds half to even
             // and Math.Abs turns a negative setting positive.
-            float toolTiemDurFloat = toolTipDurationInSeconds * 1000;
-            int toolTipDurationInt = Math.Abs(Convert.ToInt32(toolTiemDurFloat));
+            int toolTipDurationInt = Math.Abs(Convert.ToInt32(toolTipDurationInSeconds * 1000));
 
             // OverrideMetadata on DependencyObject changes the tooltip duration for every element,
             // and throws if called again for the same type, so this must run only once per
@@ -143,7 +139,6 @@ namespace IxraTro {
         #region Cpu Architecture
         private void GetCpuArch() {
 
-            cpuArch = "";
             // This is the architecture of this process, not of Windows, so a 32-bit build on
             // 64-bit Windows reports X86.
             cpuArch = RuntimeInformation.ProcessArchitecture.ToString(); // this will return X86, X64, Arm or Arm64
@@ -236,8 +231,7 @@ namespace IxraTro {
                 // listSSWLanguage.
                 for (int i = 0; i < listDictStrStrSkipVariables.Count; i++) {
 
-                    string sLangCode = "";
-                    sLangCode = lstLanguageCodes[i];
+                    string sLangCode = lstLanguageCodes[i];
 
                     Dictionary<string, string> varDictTemp = listDictStrStrSkipVariables[i];
                     // A file without the skip key shows the key itself, as every missing key does.

@@ -260,9 +260,8 @@ namespace IxraTro
                 // Text.
                 if (lbl.Content is TextBlock)
                 {
-                    string textInLabel = "";
                     TextBlock textBlock = (lbl.Content as TextBlock);
-                    textInLabel = textBlock.Text;
+                    string textInLabel = textBlock.Text;
                     if (lblToolTipDict.ContainsKey(textInLabel))
                     {
                         ToolTip toolTip = new ToolTip();
@@ -316,9 +315,8 @@ namespace IxraTro
                 ToolTip toolTip = new ToolTip();
                 if (lbl.Content is TextBlock)
                 {
-                    string textInLabel = "";
                     TextBlock textBlock = (lbl.Content as TextBlock);
-                    textInLabel = textBlock.Text;
+                    string textInLabel = textBlock.Text;
                     if (lblToolTipDict.ContainsKey(textInLabel))
                     {
                         toolTip.Content = lblToolTipDict[textInLabel];
@@ -363,9 +361,8 @@ namespace IxraTro
             {
                 if (lbl.Content is TextBlock)
                 {
-                    string textInLabel = "";
                     TextBlock textBlock = (lbl.Content as TextBlock);
-                    textInLabel = textBlock.Text;
+                    string textInLabel = textBlock.Text;
                     if (lblToolTipDict.ContainsKey(textInLabel))
                     {
                         textBlock.ToolTip = lblToolTipDict[textInLabel];

@@ -55,12 +55,11 @@ namespace IxraTro
                                             {
                                                 try
                                                 {
-                                                    string languageCode = "";
                                                     string scaleName = "";
                                                     string heightAdjust = "";
                                                     // The language code is the language entry's property
                                                     // name, trimmed, not the name of the group entry.
-                                                    languageCode = languageJSON.Name.ToString().Trim();
+                                                    string languageCode = languageJSON.Name.ToString().Trim();
 
                                                     // A missing name or height leaves an empty string
                                                     // rather than failing the record.

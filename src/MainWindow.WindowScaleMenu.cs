@@ -53,10 +53,9 @@ namespace IxraTro
                                         {
                                             try
                                             {
-                                                string languageName = "";
                                                 string scaleName = "";
                                                 string heightAdjust = "";
-                                                languageName = language.Name.ToString().Trim();
+                                                string languageName = language.Name.ToString().Trim();
                                                 if (scale.Name != null)
                                                 {
                                                     scaleName = scale.Name;
