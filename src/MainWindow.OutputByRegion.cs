@@ -210,46 +210,46 @@ namespace IxraTro
                                             if (usl[l].Contains(cmbs.LstStrMainArg[k]))
                                             {
                                                 // Take the function name together with its first argument
-                                                string check4 = usl[l];
-                                                // Finds the third space, so check6 keeps only the
+                                                string selectedLine = usl[l];
+                                                // Finds the third space, so leadingPart keeps only the
                                                 // function name and its leading argument with its
                                                 // value. For "Fn -A x -B y" the spaces are at 2, 5
                                                 // and 7, giving "Fn -A x". When no further space is
                                                 // found, iSp2 is -1 and the whole line minus its
                                                 // last character is used.
-                                                int iSp = check4.IndexOf(' ');
-                                                iSp = check4.IndexOf(' ', iSp + 1);
-                                                int iSp2 = check4.IndexOf(' ', iSp + 1);
-                                                string check6 = "";
+                                                int iSp = selectedLine.IndexOf(' ');
+                                                iSp = selectedLine.IndexOf(' ', iSp + 1);
+                                                int iSp2 = selectedLine.IndexOf(' ', iSp + 1);
+                                                string leadingPart = "";
                                                 if (iSp2 != -1)
                                                 {
-                                                    check6 = check4.Substring(0, iSp2);
+                                                    leadingPart = selectedLine.Substring(0, iSp2);
                                                 }
                                                 else
                                                 {
-                                                    check6 = check4.Substring(0, check4.Length - 1);
+                                                    leadingPart = selectedLine.Substring(0, selectedLine.Length - 1);
                                                 }
 
                                                 // Matching against the leading part only means the
                                                 // argument that comes first on the line sets
                                                 // WhichMainArgFirst, not one that appears later.
-                                                if (check6.Contains(cmbs.LstStrMainArg[k]))
+                                                if (leadingPart.Contains(cmbs.LstStrMainArg[k]))
                                                 {
                                                     // Records which argument was written as the command;
                                                     // the cusl pass compares against it. The value -1,
                                                     // set by FalseAllVariablesBooleanForOutput, means
                                                     // none was recorded.
                                                     cmbs.WhichMainArgFirst = k;
-                                                    string check5 = function + " -" + cmbs.LstStrMainArg[k];
+                                                    string argumentKey = function + " -" + cmbs.LstStrMainArg[k];
                                                     // Nothing is written for this group unless dict has
-                                                    // an entry for check5. In that case BoolTF stays
+                                                    // an entry for argumentKey. In that case BoolTF stays
                                                     // false and a later usl line may still claim the
                                                     // group.
-                                                    if (dict.ContainsKey(check5))
+                                                    if (dict.ContainsKey(argumentKey))
                                                     {
                                                         // Append the comment from the dictionary
                                                         sectionOutput +=
-                                                            "# " + dict[check5] + "\n";
+                                                            "# " + dict[argumentKey] + "\n";
 
                                                         // Request to add the service function name with combobox item argument
                                                         sectionOutput += usl[l] + "\n\n";
@@ -705,35 +705,35 @@ namespace IxraTro
         string OutputSCheckBox(Dictionary<string, List<CheckBox>> myDictionary)
         {
             // Create new List<string>
-            string notify = "";
+            string output = "";
 
-            string notify1 = "";
+            string checkedContents = "";
 
-            bool check1 = false;
+            bool anyChecked = false;
 
             foreach (var pair in myDictionary)
             {
-                check1 = false;
+                anyChecked = false;
                 foreach (var chk in pair.Value.ToList())
                 {
                     if (chk.IsChecked ?? false)
                     {
-                        notify1 += chk.Content.ToString() + ", ";
-                        check1 = true;
+                        checkedContents += chk.Content.ToString() + ", ";
+                        anyChecked = true;
                     }
                 }
 
-                if(check1)
+                if(anyChecked)
                 {
                     // Length - 2 drops the ", " left after the last item.
-                    notify += pair.Key + " " + notify1.Substring(0, notify1.Length - 2) + Environment.NewLine;
+                    output += pair.Key + " " + checkedContents.Substring(0, checkedContents.Length - 2) + Environment.NewLine;
                 }
 
                 // Reset per key so one key's items do not carry into the next line.
-                notify1 = "";
+                checkedContents = "";
             }
 
-            return notify;
+            return output;
         }
         /// <summary>
         /// Writes the Tag of every checked box except those belonging to a Cmbchkalter, which
@@ -741,7 +741,7 @@ namespace IxraTro
         /// </summary>
         string OutputCheckBox(Section sec, List<CheckBox> listChk)
         {
-            string notify = "";
+            string output = "";
 
             // If the custom service function check isn't found within all check services, except the multi-check boxes, append the custom service function
             bool checkIfServicePresent = false;
@@ -766,11 +766,11 @@ namespace IxraTro
                     {
                         value = value.Substring(0, value.Length - 1).Trim();
                     }
-                    notify += value + Environment.NewLine;
+                    output += value + Environment.NewLine;
                 }
             }
 
-            return notify;
+            return output;
         }
 
         /// <summary>
@@ -780,7 +780,7 @@ namespace IxraTro
         /// </summary>
         string OutputComboBox(Section sec, List<ComboBox> listCmb)
         {
-            string notify = "";
+            string output = "";
 
             // Add multicheckbutton combobox1 to check list
             List<ComboBox> lc = new List<ComboBox>();
@@ -806,13 +806,13 @@ namespace IxraTro
                     {
                         if(cmbSelectedItem.Tag.ToString() != sSkip)
                         {
-                            notify += cmbSelectedItem.Tag.ToString() + Environment.NewLine;
+                            output += cmbSelectedItem.Tag.ToString() + Environment.NewLine;
                         }
                     }
                 }
             }
 
-            return notify;
+            return output;
         }
 
         /// <summary>
@@ -821,7 +821,7 @@ namespace IxraTro
         /// </summary>
         string OutputComboBoxCheckBoxAlter(Section sec)
         {
-            string notify = "";
+            string output = "";
 
             foreach(var cca in sec.ListCmbchkalterODAU)
             {
@@ -829,7 +829,7 @@ namespace IxraTro
 
                 if (cca.Chk1.IsChecked ?? false)
                 {
-                    notify += cca.CmbFunctionName + " -" + cca.LstStrMainArg[cca.IndexOfInstall].ToString() + cca.ChkFunctionName.Substring(cca.ChkFunctionName.IndexOf(" ")) + "\n";
+                    output += cca.CmbFunctionName + " -" + cca.LstStrMainArg[cca.IndexOfInstall].ToString() + cca.ChkFunctionName.Substring(cca.ChkFunctionName.IndexOf(" ")) + "\n";
 
                     continue;
                 }
@@ -839,13 +839,13 @@ namespace IxraTro
                     {
                         if(cmbSelectedItem.Tag.ToString() != sSkip)
                         {
-                            notify += cmbSelectedItem.Tag.ToString() + Environment.NewLine;
+                            output += cmbSelectedItem.Tag.ToString() + Environment.NewLine;
                         }
                     }
                 }
             }
 
-            return notify;
+            return output;
         }
 
         // Special Output Blocks
@@ -941,11 +941,11 @@ namespace IxraTro
         /// </summary>
         string OutputSelectedCmbListCmbs(List<ComboBoxGroup> lcs)
         {
-            string notify = "";
+            string output = "";
 
             foreach(var l in lcs)
             {
-                notify += l.CmbFunctionName;
+                output += l.CmbFunctionName;
                 foreach(var cmb1 in l.LstCmb1)
                 {
                     // The cast throws if the selection is not a ComboBoxItem; an empty selection
@@ -957,17 +957,17 @@ namespace IxraTro
                         {
                             string value = selectedItem.Tag.ToString();
                             string value2 = value.Substring(value.IndexOf(" "));
-                            notify += value2;
+                            output += value2;
                         }
                     }
                 }
 
-                notify = notify.Trim();
-                notify += "\n";
+                output = output.Trim();
+                output += "\n";
             }
 
-            notify = notify.Trim();
-            return notify;
+            output = output.Trim();
+            return output;
         }
 
         /// <summary>
@@ -979,9 +979,9 @@ namespace IxraTro
         string OutputSCheckBoxPESC(Section sec, List<ComboBox> myComboBox, Dictionary<string, List<CheckBox>> myDictionary)
         {
             // Create new List<string>
-            string notify = "";
+            string output = "";
 
-            string notify1 = "";
+            string selectedTag = "";
 
             foreach (var pair in sec.ListCmbchkPESC)
             {
@@ -992,14 +992,14 @@ namespace IxraTro
 
                 if (cbi != null)
                 {
-                    notify1 = cbi.Tag.ToString();
+                    selectedTag = cbi.Tag.ToString();
 
                     bool returnFunction = false;
-                    if (notify1.Contains(pair.LstStrMainArg[0]))
+                    if (selectedTag.Contains(pair.LstStrMainArg[0]))
                     {
                         returnFunction = true;
                     }
-                    else if (notify1.Contains(pair.LstStrMainArg[1]))
+                    else if (selectedTag.Contains(pair.LstStrMainArg[1]))
                     {
                         returnFunction = false;
                     }
@@ -1008,36 +1008,36 @@ namespace IxraTro
                         returnFunction = false;
                     }
 
-                    string notify2 = "";
-                    // Append to notify only if the necessary combobox option was selected
+                    string pairLine = "";
+                    // Append to output only if the necessary combobox option was selected
                     if (returnFunction)
                     {
                         foreach (var chk in pair.LstChk)
                         {
                             if (chk.IsChecked ?? false)
                             {
-                                notify2 += chk.Content.ToString() + ", ";
+                                pairLine += chk.Content.ToString() + ", ";
                             }
                         }
 
                         // Remove the trailing comma and prefix the combobox output if checks were selected
-                        if (notify2 != "")
+                        if (pairLine != "")
                         {
                             // Remove the last comma
-                            notify2 = notify2.Substring(0, notify2.LastIndexOf(","));
-                            notify2 = notify1 + " " + notify2;
+                            pairLine = pairLine.Substring(0, pairLine.LastIndexOf(","));
+                            pairLine = selectedTag + " " + pairLine;
                         }
                     }
                     else
                     {
-                        notify2 = notify1;
+                        pairLine = selectedTag;
                     }
 
-                    notify += notify2 + "\n";
+                    output += pairLine + "\n";
                 }
             }
 
-            return notify;
+            return output;
         }
 
         /// <summary>

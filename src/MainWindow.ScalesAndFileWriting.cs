@@ -208,7 +208,7 @@ namespace IxraTro
                 mi.ClearValue(Control.ForegroundProperty);
             }
 
-            Brush blue = (Brush)new BrushConverter().ConvertFrom("#FFa34054");
+            Brush highlight = (Brush)new BrushConverter().ConvertFrom("#FFa34054");
 
             sFontScaleSelected = currentSSWFontScale.Header;
             foreach (MenuItem mi in listMenuItemFS)
@@ -218,7 +218,7 @@ namespace IxraTro
                 if (fontScale.Header.ToString().Contains(sFontScaleSelected))
                 {
                     mi.Foreground = Brushes.White;
-                    mi.Background = blue;
+                    mi.Background = highlight;
                 }
             }
         }
@@ -231,7 +231,7 @@ namespace IxraTro
                 mi.ClearValue(Control.ForegroundProperty);
             }
 
-            Brush blue = (Brush)new BrushConverter().ConvertFrom("#FFa34054");
+            Brush highlight = (Brush)new BrushConverter().ConvertFrom("#FFa34054");
 
             sToolTipScaleSelected = currentSSWToolTipScale.Header;
             foreach (MenuItem mi in listMenuItemTS)
@@ -240,7 +240,7 @@ namespace IxraTro
                 if (toolTipScale.Header.ToString().Contains(sToolTipScaleSelected))
                 {
                     mi.Foreground = Brushes.White;
-                    mi.Background = blue;
+                    mi.Background = highlight;
                 }
             }
         }
@@ -252,7 +252,7 @@ namespace IxraTro
                 mi.ClearValue(Control.ForegroundProperty);
             }
 
-            Brush blue = (Brush)new BrushConverter().ConvertFrom("#FFa34054");
+            Brush highlight = (Brush)new BrushConverter().ConvertFrom("#FFa34054");
 
             foreach (MenuItem mi in listMenuItemWS)  //listMenuItemWS
             {
@@ -261,7 +261,7 @@ namespace IxraTro
                 if (windowScale.Header == sScaleSelected)
                 {
                     mi.Foreground = Brushes.White;
-                    mi.Background = blue;
+                    mi.Background = highlight;
                 }
             }
         }
