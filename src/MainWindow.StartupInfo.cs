@@ -179,7 +179,7 @@ namespace IxraTro {
         #region Skip variable - load skip variable from JSON file
         void LoadAndSetupStringSkipVariables() {
 
-            // step 1: Get all names of languages and folders
+            // Get all names of languages and folders
 
             List<string> lstLanguageCodes = new List<string>();
             List<string> lstLanguageFolders = new List<string>();
